@@ -43,7 +43,8 @@ public class Host
         {
             GamePad.SetVibration(pad, 0f, 0f);
         }
-        new GameObject("GAME_MANAGER").AddComponent<manager>();
+        // The manager as the first scene holds it: four players until the menu sets the count.
+        new GameObject("GAME_MANAGER").AddComponent<manager>().numberOfPlayersInGame = 4;
         GameObject audio = new GameObject("AudioManager");
         sounds = Tracks.Select(track => Scenes.Obj(track, audio).AddComponent<AudioSource>()).ToArray();
         Scenes.Set(audio.AddComponent<SoundManager>(), "theSounds", sounds);

@@ -13,15 +13,59 @@ public static partial class Scenes
 {
     static readonly Dictionary<string, Action> Table = new Dictionary<string, Action>
     {
-        ["warning"] = () => Obj("go_to_warning").AddComponent<go_to_warning>(),
+        ["warning"] = () => Script<go_to_warning>(),
         ["main_menu"] = () =>
         {
-            Obj("menu_buttons").AddComponent<menu_buttons>();
-            Obj("player_selector").AddComponent<player_selector>();
+            Script<menu_buttons>();
+            Script<player_selector>();
         },
-        ["instructions"] = () => Obj("go_to_main_menu").AddComponent<go_to_main_menu>(),
+        ["instructions"] = () => Script<go_to_main_menu>(),
         ["name_enter"] = NameEnter,
         ["pick_levels"] = PickLevels,
+        ["role_select"] = () =>
+        {
+            Script<new_heist>();
+            Script<skip_to_game>();
+        },
+        ["role_select_high_noon"] = () =>
+        {
+            Script<new_high_noon>();
+            Script<high_noon_skip_to_game>();
+        },
+        ["role_select_arena"] = () =>
+        {
+            Script<role_selct_arena>();
+            Objectives("game_arena");
+        },
+        ["role_select_agency"] = () =>
+        {
+            Script<role_select_agency>();
+            Script<skip_agency>();
+        },
+        ["role_select_summercamp"] = () => Script<role_select_summercamp>(),
+        ["role_select_warehouse"] = () => Script<role_select_warehouse>(),
+        ["role_reveal"] = () =>
+        {
+            reveal_roles reveal = Script<reveal_roles>();
+            Set(reveal, "p3_items", Seat("p3_items", '3'));
+            Set(reveal, "p4_items", Seat("p4_items", '4'));
+        },
+        ["objectives"] = () => Objectives("game_heist"),
+        ["objectives_high_noon"] = () => Objectives("game_high_noon"),
+        ["objectives_new_agency"] = () => Objectives("game_agency"),
+        ["objectives_summercamp"] = () => Objectives("game_summercamp"),
+        ["objectives_warehouse"] = () => Objectives("game_warehouse"),
+        ["post_game"] = () =>
+        {
+            results scores = Script<results>();
+            Set(scores, "player3_items", Seat("player3_items", '3'));
+            Set(scores, "player4_items", Seat("player4_items", '4'));
+        },
+        ["post_game_high_noon"] = () => Script<results_high_noon>(),
+        ["post_game_arena"] = () => Script<results_arena>(),
+        ["post_game_agency"] = () => Script<results_agency>(),
+        ["post_game_summercamp"] = () => Script<results_summercamp>(),
+        ["post_game_warehouse"] = () => Script<results_warehouse>(),
     };
 
     public static bool Build(string sceneName)
@@ -62,6 +106,17 @@ public static partial class Scenes
             }
         }
         return script;
+    }
+
+    /// <summary>An object named after the script, holding it.</summary>
+    static T Script<T>() where T : MonoBehaviour
+    {
+        return Add<T>(Obj(typeof(T).Name));
+    }
+
+    static void Objectives(string map)
+    {
+        Script<objective_load>().map_name = map;
     }
 
     public static void Set(object target, string fieldName, object value)

@@ -161,6 +161,8 @@ public class results : MonoBehaviour
         Score(p3_complete, p3_canScore, 3);
         Score(p4_complete, p4_canScore, 4);
 
+        CheckVictory();
+
         Display("p1", p1Name, p1Role, p1Score, p1Pass, p1Fail, p1_complete);
         Display("p2", p2Name, p2Role, p2Score, p2Pass, p2Fail, p2_complete);
         Display("p3", p3Name, p3Role, p3Score, p3Pass, p3Fail, p3_complete);
@@ -191,8 +193,7 @@ public class results : MonoBehaviour
         // KeypadMinus forces the advance without waiting for the players.
         if (p1_pressed && p2_pressed && p3_pressed && p4_pressed || Input.GetKeyDown(KeyCode.KeypadMinus))
         {
-            // gameDone is set only by CheckVictory, and nothing shown calls CheckVictory, so this
-            // branch runs only if gameDone is changed elsewhere.
+            // gameDone is set by CheckVictory once a player has won.
             if(gameDone)
             {
                 SM.ChangeSongs("main_theme");

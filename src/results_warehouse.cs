@@ -491,7 +491,7 @@ public class results_warehouse : MonoBehaviour {
 					if(GM.GetHasKilled(playerName) == true) {
 						// A Driver who killed passes only as the final killer. One who never
 						// killed passes just by being alive in the truck.
-						if (GM.finalKiller == playerName)
+						if (GM.finalKiller == playerName.Replace("p", "player_"))
 						{
 							goalMet = true;
 						}
