@@ -66,6 +66,8 @@ public static partial class Scenes
         ["post_game_agency"] = () => Script<results_agency>(),
         ["post_game_summercamp"] = () => Script<results_summercamp>(),
         ["post_game_warehouse"] = () => Script<results_warehouse>(),
+        ["game_heist"] = Heist,
+        ["game_high_noon"] = HighNoon,
     };
 
     public static bool Build(string sceneName)
