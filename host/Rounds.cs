@@ -25,6 +25,35 @@ public static partial class Scenes
         Areas("town_saloon", "town_jailhouse", "town_hideout");
     }
 
+    static void Arena()
+    {
+        Players();
+        GameObject ring = Drawn("barrier", null, "barrier");
+        ring.transform.localScale = new Vector3(2f, 2f, 1f);
+        ring.AddComponent<Collider2D>();
+        ring.AddComponent<barrier>().theBarrer = ring;
+        Script<arena_game>();
+        Thing("reload_table", "reload_table", "table", 0f, -3f);
+    }
+
+    static void Agency()
+    {
+        GameObject[] players = Players();
+        GameObject drink = Prefab("drink", "Untagged", "drink");
+        foreach (GameObject player in players)
+        {
+            Set(player.GetComponent<new_player_script>(), "drink", drink);
+        }
+        string[] colours = { "blue", "red", "green", "yellow" };
+        game_agency_new agency = Obj("AGENCY_MANAGER").AddComponent<game_agency_new>();
+        Set(agency, "tables", colours.Select((colour, i) => Thing("table_" + colour, "table", "table", -6f + 4f * i, 0f)).ToArray());
+        Set(agency, "playerGuns", players.Select(player => GameObject.Find(player.name + "/gun")).ToArray());
+        Set(agency, "playerMarks", players.Select(Mark).ToArray());
+        Script<advance_agency>();
+        Thing("money_table", "money_table", "table", 0f, 3f);
+        Areas("club_exit", "club_dance");
+    }
+
     /// <summary>A blank placeholder picture named after what it shows.</summary>
     static Sprite Look(string name)
     {

@@ -68,6 +68,8 @@ public static partial class Scenes
         ["post_game_warehouse"] = () => Script<results_warehouse>(),
         ["game_heist"] = Heist,
         ["game_high_noon"] = HighNoon,
+        ["game_arena"] = Arena,
+        ["game_agency"] = Agency,
     };
 
     public static bool Build(string sceneName)
