@@ -54,6 +54,44 @@ public static partial class Scenes
         Areas("club_exit", "club_dance");
     }
 
+    static void SummerCamp()
+    {
+        GameObject[] players = Players();
+        GameObject[] knives = players.Select(player =>
+        {
+            GameObject blade = Thing("knife", "knife", "knife", 0.5f, -0.5f, player);
+            Set(blade.AddComponent<knife>(), "anim", blade.AddComponent<Animator>());
+            blade.SetActive(false);
+            return blade;
+        }).ToArray();
+        GameObject weapons = Obj("reveal_weapon");
+        weapons_summercamp camp = weapons.AddComponent<weapons_summercamp>();
+        Set(camp, "anim", weapons.AddComponent<Animator>());
+        Set(camp, "playerGuns", players.Select(player => GameObject.Find(player.name + "/gun")).ToArray());
+        Set(camp, "playerKnives", knives);
+        Set(camp, "playerFlashlights", players.Select(player => Drawn("flashlight", player, "flashlight", 1f, 0f)).ToArray());
+        Set(camp, "players", players);
+        Script<advance_summercamp>();
+    }
+
+    static void Warehouse()
+    {
+        GameObject[] players = Players();
+        foreach (GameObject player in players)
+        {
+            package parcel = player.AddComponent<package>();
+            parcel.box = Prefab("box", "boxes", "box");
+            parcel.box.AddComponent<box_prefab>();
+            parcel.box_sprite = Look("box");
+            Set(parcel, "box_owner", player.name);
+        }
+        Thing("box_pile", "boxes", "boxes", -3f, 3f);
+        Thing("money_table", "money_table", "table", 3f, 3f);
+        Thing("reload_table", "reload_table", "table", 0f, -3f);
+        Areas("yard_exit", "yard_truck", "yard_break", "yard_office");
+        Script<advance_warehouse>();
+    }
+
     /// <summary>A blank placeholder picture named after what it shows.</summary>
     static Sprite Look(string name)
     {

@@ -70,6 +70,8 @@ public static partial class Scenes
         ["game_high_noon"] = HighNoon,
         ["game_arena"] = Arena,
         ["game_agency"] = Agency,
+        ["game_summercamp"] = SummerCamp,
+        ["game_warehouse"] = Warehouse,
     };
 
     public static bool Build(string sceneName)
