@@ -92,6 +92,29 @@ public static partial class Scenes
         Script<advance_warehouse>();
     }
 
+    static void Range()
+    {
+        Script<go_back>();
+        Player(1);
+    }
+
+    static void RumbleTest()
+    {
+        GameObject stand = Obj("test_rumble", null, -5f, 3f);
+        stand.AddComponent<Collider2D>();
+        test_rumble rumble = stand.AddComponent<test_rumble>();
+        rumble.playerI_One = XInputDotNetPure.PlayerIndex.One;
+        rumble.playerI_Two = XInputDotNetPure.PlayerIndex.Two;
+        Player(1);
+    }
+
+    static void MapSpawner()
+    {
+        Map spawner = Obj("Map", null, 2f, 1f).AddComponent<Map>();
+        spawner.map = Prefab("map", "Untagged", "map");
+        spawner.playas = Enumerable.Range(1, 3).Select(n => Prefab("player_" + n, "Player", "player")).ToArray();
+    }
+
     /// <summary>A blank placeholder picture named after what it shows.</summary>
     static Sprite Look(string name)
     {
@@ -137,54 +160,55 @@ public static partial class Scenes
         return Drawn("mark", player, "mark", 0f, 1f);
     }
 
-    /// <summary>
-    /// The four players, the same in every round: player_N tagged Player with its controls, body,
-    /// cash and a gun whose tip shoots; player_counter hides the seats not in play.
-    /// </summary>
+    /// <summary>The four players, the same in every round; player_counter hides the seats not in play.</summary>
     static GameObject[] Players()
     {
-        GameObject[] players = new GameObject[4];
-        for (int n = 1; n <= 4; n++)
-        {
-            string seat = "p" + n;
-            GameObject player = Thing("player_" + n, "Player", "player", Spawns[n - 1].x, Spawns[n - 1].y);
-            new_player_script control = player.AddComponent<new_player_script>();
-            control.movementSpeed = 3f;
-            Set(control, "hor", seat + "_horizontal");
-            Set(control, "vert", seat + "_vertical");
-            Set(control, "rotx", seat + "_rotx");
-            Set(control, "roty", seat + "_roty");
-            Set(control, "playerBforDrinks", seat + "_b");
-            Set(control, "playerXforDrop", seat + "_x");
-            Set(control, "player_dead", Look("player_dead"));
-            player.AddComponent<Rigidbody2D>();
-
-            money cash = player.AddComponent<money>();
-            cash.cash = Prefab("cash", "money_drop", "cash");
-            cash.cash.AddComponent<money_prefab>();
-            Set(cash, "original_owner_money", "player_" + n);
-
-            GameObject gun = Thing("gun", "Untagged", "gun", 0.5f, 0f, player);
-            GameObject tip = Obj("gun_tip", gun, 0.5f, 0f);
-            GameObject bulletPrefab = Prefab("bullet", "Bullet", "bullet");
-            bulletPrefab.AddComponent<Rigidbody2D>();
-            Set(bulletPrefab.AddComponent<bullet>(), "gunRigidBody", gun);
-            shoot gunTip = tip.AddComponent<shoot>();
-            Set(gunTip, "bullet", bulletPrefab.transform);
-            Set(gunTip, "player", player.transform);
-            Set(gunTip, "bullet_owner", "player_" + n);
-            Set(gunTip, "fire", seat + "_fire");
-            Set(gunTip, "bulletImage", Look("bullet"));
-            Set(gunTip, "gunShot", Obj("gun_shot", tip).AddComponent<AudioSource>());
-            Set(gunTip, "no_ammo", Obj("no_ammo", tip).AddComponent<AudioSource>());
-            Set(gunTip, "muzzleFlash", Obj("muzzle_flash", tip).AddComponent<Light>());
-            gunTip.canFire = true;
-            control.playerGun = tip;
-            players[n - 1] = player;
-        }
+        GameObject[] players = Enumerable.Range(1, 4).Select(Player).ToArray();
         player_counter counter = Script<player_counter>();
         Set(counter, "player3_", players[2]);
         Set(counter, "player4_", players[3]);
         return players;
+    }
+
+    /// <summary>
+    /// player_N tagged Player with its controls, body, cash and a gun whose tip shoots.
+    /// </summary>
+    static GameObject Player(int n)
+    {
+        string seat = "p" + n;
+        GameObject player = Thing("player_" + n, "Player", "player", Spawns[n - 1].x, Spawns[n - 1].y);
+        new_player_script control = player.AddComponent<new_player_script>();
+        control.movementSpeed = 3f;
+        Set(control, "hor", seat + "_horizontal");
+        Set(control, "vert", seat + "_vertical");
+        Set(control, "rotx", seat + "_rotx");
+        Set(control, "roty", seat + "_roty");
+        Set(control, "playerBforDrinks", seat + "_b");
+        Set(control, "playerXforDrop", seat + "_x");
+        Set(control, "player_dead", Look("player_dead"));
+        player.AddComponent<Rigidbody2D>();
+
+        money cash = player.AddComponent<money>();
+        cash.cash = Prefab("cash", "money_drop", "cash");
+        cash.cash.AddComponent<money_prefab>();
+        Set(cash, "original_owner_money", "player_" + n);
+
+        GameObject gun = Thing("gun", "Untagged", "gun", 0.5f, 0f, player);
+        GameObject tip = Obj("gun_tip", gun, 0.5f, 0f);
+        GameObject bulletPrefab = Prefab("bullet", "Bullet", "bullet");
+        bulletPrefab.AddComponent<Rigidbody2D>();
+        Set(bulletPrefab.AddComponent<bullet>(), "gunRigidBody", gun);
+        shoot gunTip = tip.AddComponent<shoot>();
+        Set(gunTip, "bullet", bulletPrefab.transform);
+        Set(gunTip, "player", player.transform);
+        Set(gunTip, "bullet_owner", "player_" + n);
+        Set(gunTip, "fire", seat + "_fire");
+        Set(gunTip, "bulletImage", Look("bullet"));
+        Set(gunTip, "gunShot", Obj("gun_shot", tip).AddComponent<AudioSource>());
+        Set(gunTip, "no_ammo", Obj("no_ammo", tip).AddComponent<AudioSource>());
+        Set(gunTip, "muzzleFlash", Obj("muzzle_flash", tip).AddComponent<Light>());
+        gunTip.canFire = true;
+        control.playerGun = tip;
+        return player;
     }
 }

@@ -72,6 +72,9 @@ public static partial class Scenes
         ["game_agency"] = Agency,
         ["game_summercamp"] = SummerCamp,
         ["game_warehouse"] = Warehouse,
+        ["range"] = Range,
+        ["rumble_test"] = RumbleTest,
+        ["map"] = MapSpawner,
     };
 
     public static bool Build(string sceneName)
