@@ -78,17 +78,19 @@ public class Host
     void Command(string[] words)
     {
         string argument = words.Length > 1 ? words[1] : null;
+        string number = words.Length > 2 ? words[2] : "1";
+        int count = 1;
+        float value = 1f;
         switch (words[0])
         {
-            case "frames":
-                int count = argument == null ? 1 : int.Parse(argument);
+            case "frames" when argument == null || int.TryParse(argument, out count):
                 for (int i = 0; i < count && !Quit; i++)
                 {
                     Engine.RunFrame();
                 }
                 break;
-            case "hold" when argument != null:
-                Input.SetAxis(argument, words.Length > 2 ? float.Parse(words[2], CultureInfo.InvariantCulture) : 1f);
+            case "hold" when argument != null && float.TryParse(number, NumberStyles.Float, CultureInfo.InvariantCulture, out value):
+                Input.SetAxis(argument, value);
                 break;
             case "release" when argument != null:
                 Input.SetAxis(argument, 0f);
@@ -98,12 +100,12 @@ public class Host
                 break;
             case "click" when words.Length > 2:
                 GameObject target = Found(argument);
-                object value = null;
+                object choice = null;
                 if (words.Length > 3)
                 {
-                    value = int.TryParse(words[3], out int number) ? number : (object)words[3];
+                    choice = int.TryParse(words[3], out int whole) ? whole : (object)words[3];
                 }
-                target?.SendMessage(words[2], value);
+                target?.SendMessage(words[2], choice);
                 break;
             case "touch":
             case "untouch":

@@ -10,8 +10,8 @@ public static partial class Scenes
     {
         Players();
         Script<all_players_dead>();
-        Thing("money_table", "money_table", "table", 0f, 3f);
-        Thing("reload_table", "reload_table", "table", 0f, -3f);
+        MoneyTable();
+        ReloadTable();
         Areas("bank_exit", "bank_cust", "bank_office");
     }
 
@@ -20,8 +20,8 @@ public static partial class Scenes
         GameObject[] players = Players();
         Script<advance_high_noon>();
         Set(Script<noon_manager>(), "playerMarks", players.Select(Mark).ToArray());
-        Thing("money_table", "money_table", "table", 0f, 3f);
-        Thing("reload_table", "reload_table", "table", 0f, -3f);
+        MoneyTable();
+        ReloadTable();
         Areas("town_saloon", "town_jailhouse", "town_hideout");
     }
 
@@ -33,7 +33,7 @@ public static partial class Scenes
         ring.AddComponent<Collider2D>();
         ring.AddComponent<barrier>().theBarrer = ring;
         Script<arena_game>();
-        Thing("reload_table", "reload_table", "table", 0f, -3f);
+        ReloadTable();
     }
 
     static void Agency()
@@ -50,7 +50,7 @@ public static partial class Scenes
         Set(agency, "playerGuns", players.Select(player => GameObject.Find(player.name + "/gun")).ToArray());
         Set(agency, "playerMarks", players.Select(Mark).ToArray());
         Script<advance_agency>();
-        Thing("money_table", "money_table", "table", 0f, 3f);
+        MoneyTable();
         Areas("club_exit", "club_dance");
     }
 
@@ -86,8 +86,8 @@ public static partial class Scenes
             Set(parcel, "box_owner", player.name);
         }
         Thing("box_pile", "boxes", "boxes", -3f, 3f);
-        Thing("money_table", "money_table", "table", 3f, 3f);
-        Thing("reload_table", "reload_table", "table", 0f, -3f);
+        MoneyTable();
+        ReloadTable();
         Areas("yard_exit", "yard_truck", "yard_break", "yard_office");
         Script<advance_warehouse>();
     }
@@ -135,6 +135,16 @@ public static partial class Scenes
         made.tag = tag;
         made.AddComponent<Collider2D>();
         return made;
+    }
+
+    static void MoneyTable()
+    {
+        Thing("money_table", "money_table", "table", 0f, 3f);
+    }
+
+    static void ReloadTable()
+    {
+        Thing("reload_table", "reload_table", "table", 0f, -3f);
     }
 
     /// <summary>Trigger areas, named as new_player_script switches on them.</summary>

@@ -101,19 +101,23 @@ namespace UnityEngine
                 return false;
             }
             ParameterInfo[] parameters = method.GetParameters();
-            object[] arguments = null;
-            if (parameters.Length == 1)
-            {
-                Type type = parameters[0].ParameterType;
-                arguments = new[] { value == null || type.IsInstanceOfType(value) ? value : Convert.ChangeType(value, type) };
-            }
             try
             {
+                object[] arguments = null;
+                if (parameters.Length == 1)
+                {
+                    Type type = parameters[0].ParameterType;
+                    arguments = new[] { value == null || type.IsInstanceOfType(value) ? value : Convert.ChangeType(value, type) };
+                }
                 method.Invoke(script, arguments);
             }
             catch (TargetInvocationException e)
             {
                 Application.Log(e.InnerException.GetType().Name + ": " + e.InnerException.Message, LogType.Exception);
+            }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException)
+            {
+                Application.Log("Failed to call " + methodName + " of " + script.GetType().Name + ": " + e.Message, LogType.Error);
             }
             return true;
         }
