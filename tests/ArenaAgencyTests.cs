@@ -78,13 +78,9 @@ public class ArenaAgencyTests
         host.Do("hold p2_fire\nframes\nrelease p2_fire\ntouch bullet(Clone) player_4\nframes");
         Assert.True(GM.targetDead);
         Assert.Equal(0, RoundTests.Gun(2).ammo);
-        host.Do("hold p1_start\nhold p2_start\nhold p3_start\nhold p4_start\nframes 3");
-        string screen = host.Do("show");
-        Assert.Contains("scene post_game_agency", screen);
-        Assert.Contains("text p1Pass", screen);
-        Assert.Contains("text p2Pass", screen);
-        Assert.Contains("text p3Fail", screen);
-        Assert.Contains("text p4Fail", screen);
+        host.Do(Play.All("start") + "frames 3");
+        Assert.Equal("post_game_agency", host.Scene());
+        Assert.Equal("p1Pass p2Pass p3Fail p4Fail", host.Marks());
     }
 
     [Fact]

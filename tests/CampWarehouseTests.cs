@@ -24,12 +24,8 @@ public class CampWarehouseTests
         Host host = Camp();
         host.Do("hold p1_fire -1\nframes\nhold p1_fire\nframes\ntouch player_1/knife player_3\nframes 90\ntouch player_1/knife player_4");
         host.Do("frames 2\ntouch player_1/knife player_4\nrelease p1_fire\nhold p2_fire\nframes\ntouch bullet(Clone) player_1\nframes 3");
-        string screen = host.Do("show");
-        Assert.Contains("scene post_game_summercamp", screen);
-        Assert.Contains("text p1Pass", screen);
-        Assert.DoesNotContain("Bonus", screen);
-        Assert.Contains("text p2Fail", screen);
-        Assert.Contains("text p3Fail", screen);
+        Assert.Equal("post_game_summercamp", host.Scene());
+        Assert.Equal("p1Pass p2Fail p3Fail p4Fail", host.Marks());
     }
 
     [Fact]
@@ -103,13 +99,9 @@ public class CampWarehouseTests
         host.Do("touch player_3 money_table\nenter player_3 yard_office\nhold p3_x\nframes\nrelease p3_x\nframes 45\nenter player_3 box(Clone)");
         host.Do("hold p4_fire\nframes\nrelease p4_fire\ntouch bullet(Clone) player_2\nframes");
         Assert.True(GM.GetPlayerStolen("p3"));
-        host.Do("hold p1_start\nhold p2_start\nhold p3_start\nhold p4_start\nframes 3");
-        string screen = host.Do("show");
-        Assert.Contains("scene post_game_warehouse", screen);
-        Assert.Contains("text p1Pass", screen);
-        Assert.Contains("text p2Fail", screen);
-        Assert.Contains("text p3Pass", screen);
-        Assert.Contains("text p4Fail", screen);
+        host.Do(Play.All("start") + "frames 3");
+        Assert.Equal("post_game_warehouse", host.Scene());
+        Assert.Equal("p1Pass p2Fail p3Pass p4Fail", host.Marks());
     }
 
     [Fact]
@@ -150,7 +142,7 @@ public class CampWarehouseTests
         Assert.Equal("post_game_warehouse", host.Scene());
 
         host = Warehouse();
-        host.Do("hold p1_start\nhold p2_start\nhold p3_start\nhold p4_start\nframes");
+        host.Do(Play.All("start") + "frames");
         Assert.Equal("post_game_warehouse", host.Scene());
     }
 }

@@ -20,14 +20,6 @@ public class ResultsTests
         return host;
     }
 
-    /// <summary>The pass, fail and bonus marks on the screen after a few frames, in seat order.</summary>
-    static string Marks(Host host)
-    {
-        return string.Join(" ", host.Do("frames 3\nshow").Split('\n')
-            .Where(line => line.EndsWith("Pass") || line.EndsWith("Fail") || line.EndsWith("Bonus"))
-            .Select(line => line.Substring(5)).OrderBy(mark => mark, System.StringComparer.Ordinal));
-    }
-
     static int[] Scores() { return new[] { GM.p1_score, GM.p2_score, GM.p3_score, GM.p4_score }; }
 
     [Fact]
@@ -42,16 +34,16 @@ public class ResultsTests
         GM.SetPlayerVictims("player_2", "player_3");
         GM.SetDead("player_2");
         GM.SetPlayerVictims("player_4", "player_2");
-        Assert.Equal("p1Pass p2Fail p3Pass p4Pass", Marks(host));
+        Assert.Equal("p1Pass p2Fail p3Pass p4Pass", host.Marks());
         Assert.Equal(new[] { 10, 0, 1, 1 }, Scores());
         Assert.Contains("text p1Win: AL WINS!", host.Do("show"));
 
-        host.Do("hold p1_a\nhold p2_a\nhold p3_a\nhold p4_a\nframes");
+        host.Do(Play.All("a") + "frames");
         Assert.Equal(("main_menu", 0), (host.Scene(), GM.p1_score));
 
         host = Open("post_game", "Robber", "Cop", "Serial Killer", "Pacifist");
         GM.SetPlayerLocation("player_1", "exit");
-        Assert.Equal("p1Fail p2Pass p3Fail p4Pass", Marks(host));
+        Assert.Equal("p1Fail p2Pass p3Fail p4Pass", host.Marks());
     }
 
     [Fact]
@@ -63,7 +55,7 @@ public class ResultsTests
         GM.SetPlayerVictims("player_1", "player_2");
         GM.SetDead("player_3");
         GM.SetPlayerVictims("player_1", "player_3");
-        Assert.Equal("p1Bonus p1Pass p2Fail p3Fail p4Pass", Marks(host));
+        Assert.Equal("p1Bonus p1Pass p2Fail p3Fail p4Pass", host.Marks());
         Assert.Equal(new[] { 2, 0, 0, 1 }, Scores());
 
         host.Do("key KeypadMinus\nframes");
@@ -73,7 +65,7 @@ public class ResultsTests
         GM.SetDead("player_4");
         GM.SetPlayerLocation("player_3", "saloon");
         GM.SetPlayerVictims("player_3", "player_4");
-        Assert.Equal("p1Pass p2Pass p3Pass p4Fail", Marks(host));
+        Assert.Equal("p1Pass p2Pass p3Pass p4Fail", host.Marks());
     }
 
     [Fact]
@@ -86,10 +78,10 @@ public class ResultsTests
         GM.SetDead("player_1");
         GM.SetDead("player_2");
         GM.SetDead("player_3");
-        Assert.Equal("p1Fail p2Fail p3Fail p4Pass", Marks(host));
+        Assert.Equal("p1Fail p2Fail p3Fail p4Pass", host.Marks());
         Assert.Equal(new[] { 10, 0, 0, 10 }, Scores());
         Assert.DoesNotContain("WINS", host.Do("show"));
-        host.Do("hold p1_a\nhold p2_a\nhold p3_a\nhold p4_a\nframes");
+        host.Do(Play.All("a") + "frames");
         Assert.Equal("role_select", host.Scene());
     }
 
@@ -100,7 +92,7 @@ public class ResultsTests
         GM.SetDead("player_1");
         GM.SetPlayerVictims("player_2", "player_1");
         GM.placedCorrectTable = true;
-        Assert.Equal("p1Fail p2Pass p3Fail p4Pass", Marks(host));
+        Assert.Equal("p1Fail p2Pass p3Fail p4Pass", host.Marks());
         Assert.Equal(new[] { 0, 1, 0, 1 }, Scores());
 
         host = Open("post_game_agency", "Target", "Hitman", "Bodyguard", "Agent");
@@ -108,7 +100,7 @@ public class ResultsTests
         GM.SetPlayerLocation("player_1", "dance");
         GM.SetDead("player_3");
         GM.SetPlayerVictims("player_4", "player_3");
-        Assert.Equal("p1Pass p2Fail p3Pass p4Pass", Marks(host));
+        Assert.Equal("p1Pass p2Fail p3Pass p4Pass", host.Marks());
     }
 
     [Fact]
@@ -117,7 +109,7 @@ public class ResultsTests
         Host host = Open("post_game_summercamp", "Killer", "Counselor", "Camper", "Camper");
         GM.SetDead("player_1");
         GM.SetPlayerVictims("player_2", "player_1");
-        Assert.Equal("p1Fail p2Bonus p2Pass p3Pass p4Pass", Marks(host));
+        Assert.Equal("p1Fail p2Bonus p2Pass p3Pass p4Pass", host.Marks());
         Assert.Equal(new[] { 0, 2, 1, 1 }, Scores());
 
         host = Open("post_game_summercamp", "Killer", "Counselor", "Camper", "Camper");
@@ -126,7 +118,7 @@ public class ResultsTests
             GM.SetDead(victim);
             GM.SetPlayerVictims("player_1", victim);
         }
-        Assert.Equal("p1Bonus p1Pass p2Fail p3Fail p4Fail", Marks(host));
+        Assert.Equal("p1Bonus p1Pass p2Fail p3Fail p4Fail", host.Marks());
         Assert.Equal(2, GM.p1_score);
     }
 
@@ -141,7 +133,7 @@ public class ResultsTests
         GM.SetMoney("player_3");
         GM.SetPlayerLocation("player_4", "exit");
         GM.p4BoxDrop.Add("office");
-        Assert.Equal("p1Pass p2Pass p3Fail p4Pass", Marks(host));
+        Assert.Equal("p1Pass p2Pass p3Fail p4Pass", host.Marks());
 
         host = Open("post_game_warehouse", "Witness", "Undercover", "Boss", "Snitch");
         GM.SetFire("player_1");
@@ -151,6 +143,6 @@ public class ResultsTests
         GM.SetPlayerVictims("player_1", "player_4");
         GM.SetMoney("player_3");
         GM.SetPlayerVictims("player_3", "player_2");
-        Assert.Equal("p1Bonus p1Pass p2Fail p3Pass p4Fail", Marks(host));
+        Assert.Equal("p1Bonus p1Pass p2Fail p3Pass p4Fail", host.Marks());
     }
 }

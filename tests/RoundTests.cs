@@ -39,11 +39,9 @@ public class RoundTests
         Assert.Contains("sprite player_3 player_dead", screen);
         Assert.Contains("track heist_loud", screen);
 
-        host.Do("hold p1_start\nhold p2_start\nhold p3_start\nhold p4_start\nframes 4");
-        screen = host.Do("show");
-        Assert.Contains("scene post_game", screen);
-        Assert.Contains("text p1Pass", screen);
-        Assert.Contains("text p2Fail", screen);
+        host.Do(Play.All("start") + "frames 4");
+        Assert.Equal("post_game", host.Scene());
+        Assert.Equal("p1Pass p2Fail p3Fail p4Fail", host.Marks());
     }
 
     [Fact]
@@ -54,11 +52,9 @@ public class RoundTests
         Assert.Contains("sprite mark mark (-5.00, 6.00)", host.Do("show"));
         host.Do("hold p1_fire\nframes\nrelease p1_fire\ntouch bullet(Clone) player_2\nframes");
         Assert.Equal((5, "high_noon_loud"), (Gun(1).ammo, host.Do("show").Split('\n')[1].Substring(6)));
-        host.Do("hold p1_start\nhold p2_start\nhold p3_start\nhold p4_start\nframes 4");
-        string screen = host.Do("show");
-        Assert.Contains("scene post_game_high_noon", screen);
-        Assert.Contains("text p1Pass", screen);
-        Assert.Contains("text p2Fail", screen);
+        host.Do(Play.All("start") + "frames 4");
+        Assert.Equal("post_game_high_noon", host.Scene());
+        Assert.Equal("p1Pass p2Fail p3Pass p4Pass", host.Marks());
     }
 
     [Theory]
