@@ -40,16 +40,7 @@ namespace UnityEngine
 
         public static void IgnoreCollision(Collider2D collider1, Collider2D collider2, bool ignore = true)
         {
-            if (ignore)
-            {
-                ignoredPairs.Add((collider1, collider2));
-                ignoredPairs.Add((collider2, collider1));
-            }
-            else
-            {
-                ignoredPairs.Remove((collider1, collider2));
-                ignoredPairs.Remove((collider2, collider1));
-            }
+            Ignore(ignoredPairs, collider1, collider2, ignore);
         }
 
         public static bool GetIgnoreCollision(Collider2D collider1, Collider2D collider2)
@@ -59,15 +50,21 @@ namespace UnityEngine
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
         {
+            Ignore(ignoredLayers, layer1, layer2, ignore);
+        }
+
+        /// <summary>Keeps a pair both ways round, so the order of a lookup does not matter.</summary>
+        static void Ignore<T>(HashSet<(T, T)> pairs, T first, T second, bool ignore)
+        {
             if (ignore)
             {
-                ignoredLayers.Add((layer1, layer2));
-                ignoredLayers.Add((layer2, layer1));
+                pairs.Add((first, second));
+                pairs.Add((second, first));
             }
             else
             {
-                ignoredLayers.Remove((layer1, layer2));
-                ignoredLayers.Remove((layer2, layer1));
+                pairs.Remove((first, second));
+                pairs.Remove((second, first));
             }
         }
 
