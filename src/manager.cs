@@ -1050,6 +1050,7 @@ public class manager : MonoBehaviour {
         p4_location = null;
 
         playersDead = 0;                 //Counter for who is dead
+        finalKiller = null;
         killerDead = false;
         killerName = null;
 
@@ -1057,6 +1058,7 @@ public class manager : MonoBehaviour {
         agencyDecoy = 0;
         agencyHitman = 0;
         agencyTable = null;
+        placedCorrectTable = false;
         agencyTarget = 0;
 
         hitmanDiedBeforeKill = false;

@@ -80,10 +80,12 @@ public class ManagerTests
         gm.p2_score = 4;
         gm.roundCounter = 2;
         gm.levels.Add("heist");
+        gm.finalKiller = "player_2";
+        gm.placedCorrectTable = true;
         gm.DeleteAll();
         Assert.Equal("none", gm.GetFirstFire());
         Assert.Empty(gm.GetVictims("p2"));
-        Assert.Equal(0, gm.playersDead);
+        Assert.Equal((0, null, false), (gm.playersDead, gm.finalKiller, gm.placedCorrectTable));
         Assert.Equal(("AL", "Sheriff", 4, 2), (gm.GetTheNames("p1"), gm.GetPlayerRole("p1"), gm.p2_score, gm.roundCounter));
 
         gm.EraseScores();
