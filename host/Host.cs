@@ -174,7 +174,7 @@ public class Host
     void Show()
     {
         output.AppendLine("scene " + SceneManager.GetActiveScene().name);
-        AudioSource playing = sounds.FirstOrDefault(source => source.isPlaying);
+        AudioSource playing = sounds.FirstOrDefault(source => source.isPlaying && source.gameObject.activeInHierarchy);
         output.AppendLine("track " + (playing == null ? "none" : playing.name));
         foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled))
         {

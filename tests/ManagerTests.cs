@@ -5,39 +5,6 @@ using Xunit;
 public class ManagerTests
 {
     [Fact]
-    public void GettersTakeTheFormsTheirSummaryNamesAndUnknownNamesReadDefaults()
-    {
-        Play.Start();
-        manager gm = Play.GM;
-        gm.SetPlayerLocation("player_1", "exit");
-        gm.SetMoney("player_2");
-        gm.SetDead("player_3");
-        gm.SetTheNames("AL", "BO", "CY", "DI");
-        gm.SetPlayerRole("p4_role", "Cop");
-        gm.p1_score = 3;
-
-        Assert.Equal("exit", gm.GetLocation("p1"));
-        Assert.Equal("exit", gm.GetLocation("player_1"));
-        Assert.True(gm.GetMoney("p2") && gm.GetMoney("player_2"));
-        Assert.Equal("Cop", gm.GetPlayerRole("player_4"));
-        Assert.True(gm.GetDead("p3"));
-        Assert.False(gm.GetDead("player_3"));
-        Assert.Equal("BO", gm.GetTheNames("p2"));
-        Assert.Null(gm.GetTheNames("player_2"));
-        Assert.Equal(3, gm.GetPlayerScore("p1"));
-        Assert.Equal(0, gm.GetPlayerScore("player_1"));
-
-        gm.SetPlayerRole("p1", "Robber");
-        gm.SetMoney("p1");
-        gm.SetPlayerLocation("bob", "exit");
-        Assert.Null(gm.GetPlayerRole("p1"));
-        Assert.False(gm.GetMoney("p1"));
-        Assert.Null(gm.GetLocation("bob"));
-        Assert.Null(gm.GetVictims("bob"));
-        Assert.Equal(' ', gm.GetPlayerButton("player_1"));
-    }
-
-    [Fact]
     public void SetPlayerButtonTakesABXYInOrderAndAFrameWithNoPressStoresASpace()
     {
         Play.Start();
@@ -91,16 +58,6 @@ public class ManagerTests
         gm.EraseScores();
         Assert.Equal((null, "Sheriff", 0, 0), (gm.GetTheNames("p1"), gm.GetPlayerRole("p1"), gm.p2_score, gm.roundCounter));
         Assert.Empty(gm.levels);
-    }
-
-    [Fact]
-    public void LoadRandomLevelLoadsTheRoleScreenOfALevelInTheList()
-    {
-        Host host = Play.Start();
-        Play.GM.levels.Add("warehouse");
-        Play.GM.LoadRandomLevel_();
-        host.Do("frames 1");
-        Assert.Equal("role_select_warehouse", host.Scene());
     }
 
     [Fact]

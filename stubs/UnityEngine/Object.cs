@@ -38,8 +38,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
-
         /// <summary>Naming RectTransform among the components makes it the object's transform, as for UI objects.</summary>
         public GameObject(string name, params Type[] components)
         {
@@ -102,8 +100,8 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
-        public override string name { get { return owner.name; } set { owner.name = value; } }
+        public string tag { get { return owner.tag; } }
+        public override string name { get { return owner.name; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
     }

@@ -77,12 +77,10 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>No animation is drawn here, so the parameters a script sets are not kept.</summary>
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-
-        public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { return bools.TryGetValue(name, out bool value) && value; }
+        public void SetBool(string name, bool value) { }
     }
 
     public class AudioSource : Behaviour
@@ -149,7 +147,7 @@ namespace UnityEngine
         }
     }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Exception }
 
     public static class Application
     {
