@@ -13,10 +13,10 @@ public class Map : MonoBehaviour
 	{
 		GameObject clone = Instantiate(map, transform.position, transform.rotation);
 		for (int i = 0; i < playas.Length; i++) {
-			playas[i].GetComponent<SpriteRenderer>().sprite = Resources.Load ("player_1") as Sprite;
+			playas[i].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite> ("player_1");
 			// Every copy comes from playas[0] at (20, 20), whatever the loop index.
 			GameObject spawn = Instantiate (playas [0], new Vector3 (20f, 20f, 0f), playas [0].transform.rotation);
-			spawn.GetComponent<SpriteRenderer> ().sprite = Resources.Load ("player_1") as Sprite;
+			spawn.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("player_1");
 		}
 	}
 

@@ -23,9 +23,9 @@ public class barrier : MonoBehaviour
     void Update()
     {
         // The step is per frame, not per second, so the shrink speed follows the frame rate; at 60
-        // frames a second it is about 0.072 units each second, and it keeps going past zero.
-        barX += -.0012f;
-        barY += -.0012f;
+        // frames a second it is about 0.072 units each second, and it stops at zero.
+        barX = Mathf.Max(barX - .0012f, 0f);
+        barY = Mathf.Max(barY - .0012f, 0f);
         
         theBarrer.GetComponent<Transform>().localScale = new Vector3(barX, barY, barZ);
     }

@@ -139,7 +139,10 @@ public class game_agency : MonoBehaviour {
         }
         // freeze the rotations for use later when the mark is turned back on after being off.
         agentMarkFreezeRotate = agentMark.GetComponent<Transform>().rotation;
-        decoyMarkFreezeRotate = decoyMark.GetComponent<Transform>().rotation;
+        if (decoyMark != null)
+        {
+            decoyMarkFreezeRotate = decoyMark.GetComponent<Transform>().rotation;
+        }
     }
 	
 	// Update is called once per frame
@@ -171,8 +174,8 @@ public class game_agency : MonoBehaviour {
         }
 
         // The bodyguard's button must match the target's seat: X for seat 1, B for seat 2, A for
-        // seat 3, Y for seat 4, as in the gun comment above.
-        if ((Input.GetAxis(decoyA) > 0 && theTarget == 3) || (Input.GetAxis(decoyB) > 0 && theTarget == 2) || (Input.GetAxis(decoyX) > 0 && theTarget == 1) || (Input.GetAxis(decoyY) > 0  && theTarget == 4)) { 
+        // seat 3, Y for seat 4, as in the gun comment above. With no bodyguard nothing is read.
+        if (decoyMark != null && ((Input.GetAxis(decoyA) > 0 && theTarget == 3) || (Input.GetAxis(decoyB) > 0 && theTarget == 2) || (Input.GetAxis(decoyX) > 0 && theTarget == 1) || (Input.GetAxis(decoyY) > 0  && theTarget == 4))) { 
             decoyMark.SetActive(true);
             decoyMark.GetComponent<Transform>().rotation = decoyMarkFreezeRotate;
             decoyMarkActive = true;

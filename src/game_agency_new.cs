@@ -168,8 +168,8 @@ public class game_agency_new : MonoBehaviour {
         }
 
         // Same button-to-seat rule as game_agency: X for seat 1, B for 2, A for 3, Y for 4. With
-        // no bodyguard the axis names are null.
-        if ((Input.GetAxis(decoyA) > 0 && theTarget == 3) || (Input.GetAxis(decoyB) > 0 && theTarget == 2) || (Input.GetAxis(decoyX) > 0 && theTarget == 1) || (Input.GetAxis(decoyY) > 0  && theTarget == 4)) { 
+        // no bodyguard the axis names are null, so they are not read.
+        if (decoyMark != null && ((Input.GetAxis(decoyA) > 0 && theTarget == 3) || (Input.GetAxis(decoyB) > 0 && theTarget == 2) || (Input.GetAxis(decoyX) > 0 && theTarget == 1) || (Input.GetAxis(decoyY) > 0  && theTarget == 4))) { 
             decoyMark.SetActive(true);
             decoyMark.GetComponent<Transform>().rotation = decoyMarkFreezeRotate;
             decoyMarkActive = true;

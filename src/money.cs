@@ -42,7 +42,7 @@ public class money : MonoBehaviour
 		} else if (GM.currentMode == "warehouse") {
 			clone.GetComponent<Transform> ().localScale = new Vector2 (0.025f, 0.025f);
 		}
-        clone.GetComponent<Transform>().rotation = new Quaternion(0, 0, 0, 0);
+        clone.GetComponent<Transform>().rotation = Quaternion.identity;
         myCashRigidBody = clone.GetComponent<Rigidbody2D>();
         return clone;
 

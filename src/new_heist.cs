@@ -256,20 +256,19 @@ public class new_heist : MonoBehaviour
             canIncrease2 = false;
             check2.enabled = true;
         }
-        if (canIncrease3 && GM.SetPlayerButton("p3_a", "p3_b", "p3_x", "p3_y", "player_3"))
+        if (canIncrease3 && GM.numberOfPlayersInGame > 2 && GM.SetPlayerButton("p3_a", "p3_b", "p3_x", "p3_y", "player_3"))
         {
             buttonsPressed++;
             canIncrease3 = false;
             check3.enabled = true;
         }
-        if (canIncrease4 && GM.SetPlayerButton("p4_a", "p4_b", "p4_x", "p4_y", "player_4"))
+        if (canIncrease4 && GM.numberOfPlayersInGame > 3 && GM.SetPlayerButton("p4_a", "p4_b", "p4_x", "p4_y", "player_4"))
         {
             buttonsPressed++;
             canIncrease4 = false;
             check4.enabled = true;
         }
-        // This needs an exact match, so in a two-player game presses from player 3 or 4 can push
-        // the count past the player total and the scene never loads.
+        // Only the seats in play count, so the count reaches the player total once each has pressed.
         if (buttonsPressed == GM.numberOfPlayersInGame)
         {
             SceneManager.LoadScene("role_reveal");

@@ -338,21 +338,21 @@ public class new_high_noon : MonoBehaviour
             canIncrease2 = false;
             check2.enabled = true;
         }
-        if (canIncrease3 && GM.SetPlayerButton("p3_a", "p3_b", "p3_x", "p3_y", "player_3"))
+        if (canIncrease3 && GM.numberOfPlayersInGame > 2 && GM.SetPlayerButton("p3_a", "p3_b", "p3_x", "p3_y", "player_3"))
         {
             buttonsPressed++;
             canIncrease3 = false;
             check3.enabled = true;
         }
-        if (canIncrease4 && GM.SetPlayerButton("p4_a", "p4_b", "p4_x", "p4_y", "player_4"))
+        if (canIncrease4 && GM.numberOfPlayersInGame > 3 && GM.SetPlayerButton("p4_a", "p4_b", "p4_x", "p4_y", "player_4"))
         {
             buttonsPressed++;
             canIncrease4 = false;
             check4.enabled = true;
         }
 
-        // Loads the reveal once every player in the game has pressed; in a three-player game any
-        // three of the four controllers reach it.
+        // Loads the reveal once every player in the game has pressed; the fourth controller
+        // counts only in a four-player game.
         if (buttonsPressed == GM.numberOfPlayersInGame)
         {
             SceneManager.LoadScene("role_reveal");

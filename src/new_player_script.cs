@@ -180,6 +180,7 @@ public class new_player_script : MonoBehaviour
         GameObject spawnSpot = GameObject.Find(tableName);
         hasMoney = false;
 		GM.LoseMoney (this.gameObject.name);
+		carriedItem = null;
         GameObject clone = Instantiate(drink, spawnSpot.GetComponent<Transform>().position, spawnSpot.GetComponent<Transform>().rotation);
         if (spawnSpot.name == GM.correctTable) {
             GM.placedCorrectTable = true;

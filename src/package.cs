@@ -36,7 +36,7 @@ public class package : MonoBehaviour
 	{
 		clone = Instantiate (box, transform.position, transform.rotation);
 		clone.GetComponent<SpriteRenderer> ().sprite = box_sprite;
-		clone.GetComponent<Transform> ().rotation = new Quaternion (0, 0, 0, 0);
+		clone.GetComponent<Transform> ().rotation = Quaternion.identity;
         myBoxRigidBody = clone.GetComponent<Rigidbody2D>();
         return clone;
 

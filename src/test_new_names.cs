@@ -117,27 +117,27 @@ public class test_new_names : MonoBehaviour
                 switch (letterFocusNumber)
                 {
                     case 0:
-                        letterIndex1++;
+                        letterIndex1 = Mathf.Clamp(letterIndex1 + 1, 0, 27);
                         letter1 = alphabet[letterIndex1];
                         break;
                     case 1:
-                        letterIndex2++;
+                        letterIndex2 = Mathf.Clamp(letterIndex2 + 1, 0, 27);
                         letter2 = alphabet[letterIndex2];
                         break;
                     case 2:
-                        letterIndex3++;
+                        letterIndex3 = Mathf.Clamp(letterIndex3 + 1, 0, 27);
                         letter3 = alphabet[letterIndex3];
                         break;
                     case 3:
-                        letterIndex4++;
+                        letterIndex4 = Mathf.Clamp(letterIndex4 + 1, 0, 27);
                         letter4 = alphabet[letterIndex4];
                         break;
                     case 4:
-                        letterIndex5++;
+                        letterIndex5 = Mathf.Clamp(letterIndex5 + 1, 0, 27);
                         letter5 = alphabet[letterIndex5];
                         break;
                     case 5:
-                        letterIndex6++;
+                        letterIndex6 = Mathf.Clamp(letterIndex6 + 1, 0, 27);
                         letter6 = alphabet[letterIndex6];
                         break;
                 }
@@ -148,27 +148,27 @@ public class test_new_names : MonoBehaviour
                 switch (letterFocusNumber)
                 {
                     case 0:
-                        letterIndex1--;
+                        letterIndex1 = Mathf.Clamp(letterIndex1 - 1, 0, 27);
                         letter1 = alphabet[letterIndex1];
                         break;
                     case 1:
-                        letterIndex2--;
+                        letterIndex2 = Mathf.Clamp(letterIndex2 - 1, 0, 27);
                         letter2 = alphabet[letterIndex2];
                         break;
                     case 2:
-                        letterIndex3--;
+                        letterIndex3 = Mathf.Clamp(letterIndex3 - 1, 0, 27);
                         letter3 = alphabet[letterIndex3];
                         break;
                     case 3:
-                        letterIndex4--;
+                        letterIndex4 = Mathf.Clamp(letterIndex4 - 1, 0, 27);
                         letter4 = alphabet[letterIndex4];
                         break;
                     case 4:
-                        letterIndex5--;
+                        letterIndex5 = Mathf.Clamp(letterIndex5 - 1, 0, 27);
                         letter5 = alphabet[letterIndex5];
                         break;
                     case 5:
-                        letterIndex6--;
+                        letterIndex6 = Mathf.Clamp(letterIndex6 - 1, 0, 27);
                         letter6 = alphabet[letterIndex6];
                         break;
                 }
@@ -188,18 +188,23 @@ public class test_new_names : MonoBehaviour
                 {
                     case 1:
                         letter2 = alphabet[1];
+                        letterIndex2 = 1;
                         break;
                     case 2:
                         letter3 = alphabet[1];
+                        letterIndex3 = 1;
                         break;
                     case 3:
                         letter4 = alphabet[1];
+                        letterIndex4 = 1;
                         break;
                     case 4:
                         letter5 = alphabet[1];
+                        letterIndex5 = 1;
                         break;
                     case 5:
                         letter6 = alphabet[1];
+                        letterIndex6 = 1;
                         break;
                 }
 

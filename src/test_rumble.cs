@@ -31,13 +31,13 @@ public class test_rumble : MonoBehaviour
             GamePad.SetVibration(playerI_Two, 0f, 0f);
         }
 
-        // This runs after the key checks every frame, so player one's vibration is always
-        // overwritten here; Q and S have no lasting effect on that pad.
+        // This runs after the key checks every frame, so player one's pad rumbles while Q is held
+        // or player_1 touches, and stops otherwise.
         if (touching)
         {
             GamePad.SetVibration(playerI_One, 0.25f, 0.25f);
         }
-        else
+        else if (!Input.GetKey(KeyCode.Q))
         {
             GamePad.SetVibration(playerI_One, 0f, 0f);
         }
@@ -52,11 +52,11 @@ public class test_rumble : MonoBehaviour
     }
 
 
-    /// <summary>
-    /// Any contact ending clears touching, even when the object leaving is not player_1.
-    /// </summary>
     void OnCollisionExit2D(Collision2D col)
     {
-        touching = false;
+        if (col.gameObject.name == "player_1")
+        {
+            touching = false;
+        }
     }
 }

@@ -74,6 +74,8 @@ public class ArenaAgencyTests
         host.Do("touch player_1 money_table\ntouch player_1 table_yellow\nhold p1_b\nframes\nrelease p1_b");
         Assert.Contains("sprite drink(Clone) drink (6.00, 0.00)", host.Do("show"));
         Assert.True(GM.placedCorrectTable);
+        host.Do("hold p1_horizontal\nframes 10\nrelease p1_horizontal");
+        Assert.Contains("sprite cash(Clone) cash (-5.00, 5.00)", host.Do("show"));
 
         host.Do("hold p2_fire\nframes\nrelease p2_fire\ntouch bullet(Clone) player_4\nframes");
         Assert.True(GM.targetDead);
@@ -81,6 +83,14 @@ public class ArenaAgencyTests
         host.Do(Play.All("start") + "frames 3");
         Assert.Equal("post_game_agency", host.Scene());
         Assert.Equal("p1Pass p2Pass p3Fail p4Fail", host.Marks());
+    }
+
+    [Fact]
+    public void WithoutABodyguardTheGunsAreStillDrawn()
+    {
+        Host host = RoundTests.Round("role_select_agency", "KeypadMinus", "Agent", "Hitman", "Hitman", "Target");
+        Assert.DoesNotContain("Exception", host.Do("hold p2_fire -1\nframes\nrelease p2_fire"));
+        Assert.NotNull(GameObject.Find("player_2/gun"));
     }
 
     [Fact]

@@ -58,9 +58,10 @@ public class MenuTests
     public void TheLetterWheelBlanksPastItsEndsAndFocusMovesAddOrBlankASlot()
     {
         Host host = Play.Start("name_enter");
-        host.Do("hold p1_vertical 1\nhold p2_vertical -1\nhold p3_horizontal 1\nhold p4_vertical\nhold p4_horizontal\nframes 8");
-        host.Do("release p2_vertical\nrelease p3_horizontal\nrelease p4_vertical\nframes 8");
-        host.Do("release p4_horizontal\nhold p4_horizontal -1\nframes 1\nrelease p4_horizontal\nframes 192\nrelease p1_vertical\nframes 2");
+        string log = host.Do("hold p1_vertical 1\nhold p2_vertical -1\nhold p3_horizontal 1\nhold p4_vertical\nhold p4_horizontal\nframes 8");
+        log += host.Do("release p3_horizontal\nrelease p4_vertical\nframes 8");
+        log += host.Do("release p4_horizontal\nhold p4_horizontal -1\nframes 1\nrelease p4_horizontal\nframes 192\nrelease p1_vertical\nrelease p2_vertical\nframes 2");
+        Assert.DoesNotContain("Exception", log);
         string screen = host.Do("show");
         Assert.Contains("text p1_letter1:  \n", screen);
         Assert.Contains("text p2_letter1:  \n", screen);

@@ -47,6 +47,19 @@ public class RoundScreenTests
         }
     }
 
+    [Theory]
+    [InlineData("role_select", 2)]
+    [InlineData("role_select_high_noon", 3)]
+    public void PadsOfSeatsNotInPlayDoNotCountTowardTheReveal(string scene, int players)
+    {
+        Host host = Play.Start(scene);
+        Play.GM.numberOfPlayersInGame = players;
+        host.Do("frames\n" + string.Concat(Enumerable.Range(1, 4).Where(n => n != players).Select(n => "hold p" + n + "_a\n")) + "frames 2");
+        Assert.Equal(scene, host.Scene());
+        host.Do("hold p" + players + "_a\nframes");
+        Assert.Equal("role_reveal", host.Scene());
+    }
+
     [Fact]
     public void TheRevealPutsTheRealRoleOnTheChosenButtonAndDecoysOnTheOthers()
     {

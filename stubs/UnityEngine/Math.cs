@@ -86,6 +86,7 @@ namespace UnityEngine
         public const float Rad2Deg = (float)(180.0 / Math.PI);
 
         public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
+        public static float Max(float a, float b) { return a > b ? a : b; }
         public static float Round(float f) { return (float)Math.Round(f); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Cos(float f) { return (float)Math.Cos(f); }

@@ -100,9 +100,14 @@ namespace UnityEngine
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 
+        /// <summary>As in Unity, a name that is not an axis (here: none) throws.</summary>
         public static float GetAxis(string axisName)
         {
-            return axisName != null && axes.TryGetValue(axisName, out float value) ? value : 0f;
+            if (axisName == null)
+            {
+                throw new ArgumentException("Input Axis  is not setup.");
+            }
+            return axes.TryGetValue(axisName, out float value) ? value : 0f;
         }
 
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
@@ -133,15 +138,15 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>An image in a Resources folder beside the program loads as a Sprite of its name.</summary>
+    /// <summary>An image in a Resources folder beside the program loads as a Sprite of its name when asked for as one.</summary>
     public static class Resources
     {
-        public static Object Load(string path)
+        public static T Load<T>(string path) where T : Object
         {
             string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
-            if (Directory.Exists(folder) && Directory.GetFiles(folder, path + ".*").Length > 0)
+            if (typeof(T) == typeof(Sprite) && Directory.Exists(folder) && Directory.GetFiles(folder, path + ".*").Length > 0)
             {
-                return new Sprite { name = path };
+                return new Sprite { name = path } as T;
             }
             return null;
         }
