@@ -54,7 +54,7 @@ public class RoundScreenTests
     {
         Host host = Play.Start(scene);
         Play.GM.numberOfPlayersInGame = players;
-        host.Do("frames\n" + string.Concat(Enumerable.Range(1, 4).Where(n => n != players).Select(n => "hold p" + n + "_a\n")) + "frames 2");
+        host.Do("frames\n" + Play.All("a") + "release p" + players + "_a\nframes 2");
         Assert.Equal(scene, host.Scene());
         host.Do("hold p" + players + "_a\nframes");
         Assert.Equal("role_reveal", host.Scene());
