@@ -74,20 +74,20 @@ public class new_heist : MonoBehaviour
         {
             // Must match roleArray.Length, because AssignRoleHeist picks an index below
             // sizeOfList; RefillList already sets this value.
-            sizeOfList = 7;
+            sizeOfList = roleArray.Length;
             GM.SetPlayerRole("p1_role", AssignRoleHeist());
             GM.SetPlayerRole("p2_role", AssignRoleHeist());
         }
         else if (GM.numberOfPlayersInGame == 3)
         {
-            sizeOfList = 9;
+            sizeOfList = roleArray.Length;
             GM.SetPlayerRole("p1_role", AssignRoleHeist());
             GM.SetPlayerRole("p2_role", AssignRoleHeist());
             GM.SetPlayerRole("p3_role", AssignRoleHeist());
         }
         else
         {
-            sizeOfList = 9;
+            sizeOfList = roleArray.Length;
             GM.SetPlayerRole("p1_role", AssignRoleHeist());
             GM.SetPlayerRole("p2_role", AssignRoleHeist());
             GM.SetPlayerRole("p3_role", AssignRoleHeist());

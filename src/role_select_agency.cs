@@ -62,7 +62,7 @@ public class role_select_agency : MonoBehaviour
         GM.DeleteAll();
         
         RefillList();
-        sizeOfList = 4;
+        sizeOfList = roleArray.Length;
         
         // Each draw removes the role it picked, so the four players get all four roles with no
         // duplicates.

@@ -59,7 +59,7 @@ public class role_select_summercamp : MonoBehaviour {
 		// Clears stored roles before dealing, so nothing from the previous round carries over.
 		GM.DeleteAll();
 		RefillList();
-		sizeOfList = 4;
+		sizeOfList = roleArray.Length;
 		GM.SetPlayerRole("p1_role",AssignRoleSummercamp());
 		GM.SetPlayerRole("p2_role",AssignRoleSummercamp());
 		GM.SetPlayerRole("p3_role",AssignRoleSummercamp());

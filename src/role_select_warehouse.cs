@@ -55,9 +55,8 @@ public class role_select_warehouse : MonoBehaviour {
         GM.DeleteAll();
 
         RefillList();
-        // RefillList already set this to roleArray.Length, so the value only stays right while
-        // roleArray holds nine roles.
-        sizeOfList = 9;
+        // RefillList already set this to roleArray.Length.
+        sizeOfList = roleArray.Length;
 
         // Each draw removes its role from the list, so the four real roles are always distinct
         // until the Boss fix below.
