@@ -979,8 +979,8 @@ public class manager : MonoBehaviour {
     public void LoadRandomLevel_() {
 
         // The int range excludes levels.Count, so every index is a valid one.
-        int levelCount = Random.Range(0, levels.Count);
-        string levelName = levels[levelCount];
+        int levelIndex = Random.Range(0, levels.Count);
+        string levelName = levels[levelIndex];
 
         switch (levelName) {
             case "heist":

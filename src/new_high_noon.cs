@@ -366,10 +366,10 @@ public class new_high_noon : MonoBehaviour
     public string AssignRoleHighNoon()
     {
         int randNum = Random.Range(0, sizeOfList);
-        string dummyString = theRolesHighNoon[randNum];
+        string role = theRolesHighNoon[randNum];
         theRolesHighNoon.Remove(theRolesHighNoon[randNum]); //Each role gets removed as it is picked
         sizeOfList--;
-        return dummyString;
+        return role;
     }
 
 

@@ -428,29 +428,29 @@ public class results : MonoBehaviour
             case "Martyr":
                 // GetFirstFire returns "player_N" names, so it is mapped to the "pN" keys used
                 // here.
-                string victimName = null;
-                switch(GM.GetFirstFire()) //gets the name of p1, p2, p3, or p4 and assigns it to victim name
+                string firstShooter = null;
+                switch(GM.GetFirstFire()) //gets the name of p1, p2, p3, or p4 and assigns it to firstShooter
                 {
                     case "player_1":
-                        victimName = "p1";
+                        firstShooter = "p1";
                         break;
                     case "player_2":
-                        victimName = "p2";
+                        firstShooter = "p2";
                         break;
                     case "player_3":
-                        victimName = "p3";
+                        firstShooter = "p3";
                         break;
                     case "player_4":
-                        victimName = "p4";
+                        firstShooter = "p4";
                         break;
                     case "none":
-                        victimName = null;
+                        firstShooter = null;
                         break;
                 }
                 // A Martyr succeeds by dying without being the first one to fire.
                 if (GM.GetDead(playerName))
                 {
-                    if(victimName != playerName)
+                    if(firstShooter != playerName)
                     {                        
                         isDone = true;
                     }

@@ -336,15 +336,15 @@ public class results_summercamp : MonoBehaviour
     }
     
     /// <summary>
-    /// Works out main (status1) and bonus (status2) objectives from the role. Killer: main at 2 or
-    /// more victims, bonus at exactly 3. Camper: main if still alive. Counselor: main if they
-    /// killed the killer while a camper lived (or killed nobody and a camper lived), voided if they
-    /// killed a camper; bonus if they killed the killer while exactly one player is dead.
+    /// Works out main (completed) and bonus (bonusCompleted) objectives from the role. Killer: main
+    /// at 2 or more victims, bonus at exactly 3. Camper: main if still alive. Counselor: main if
+    /// they killed the killer while a camper lived (or killed nobody and a camper lived), voided if
+    /// they killed a camper; bonus if they killed the killer while exactly one player is dead.
     /// </summary>
     void checkObjectiveCompletion(string playerName, string playerRole)
     {
-        bool status1 = false;
-        bool status2 = false;
+        bool completed = false;
+        bool bonusCompleted = false;
 
         switch(playerRole)
         {
@@ -353,10 +353,10 @@ public class results_summercamp : MonoBehaviour
                 // and the "Counselor" spelling.
                 if(GM.GetVictims(playerName).Count >= 2)
                 {
-                    status1 = true;
+                    completed = true;
                     if(GM.GetVictims(playerName).Count == 3)
                     {
-                        status2 = true;
+                        bonusCompleted = true;
                     }
 
                 }
@@ -364,7 +364,7 @@ public class results_summercamp : MonoBehaviour
             case "Camper":
                 if(GM.GetDead(playerName) == false)//if camper still alive
                 {
-                    status1 = true;//camper has completed their objective
+                    completed = true;//camper has completed their objective
                     // camperSurvived is shared and is set while checking any camper, so the
                     // counselor result depends on the p1 to p4 order: a counselor seated before a
                     // surviving camper does not see it in the first frame.
@@ -372,31 +372,31 @@ public class results_summercamp : MonoBehaviour
                 }
                 break;
             case "Counselor":
-                bool amICheck = false;
+                bool killedCamper = false;
                 List<string> victims = GM.GetVictims(playerName);
                 for(int i = 0; i < victims.Count; i++)
                 {
                     if(GM.GetPlayerRole(victims[i]) == "Killer" && camperSurvived)
                     {
-                        status1 = true;
+                        completed = true;
                     }
                     if(GM.GetPlayerRole(victims[i]) == "Killer" && GM.playersDead == 1)
                     {
-                        status2 = true;
+                        bonusCompleted = true;
                     }
                     if(GM.GetPlayerRole(victims[i]) == "Camper")
                     {
-                        amICheck = true;
+                        killedCamper = true;
                     }
                 }
                 if(victims.Count == 0 && camperSurvived)
                 {
-                    status1 = true;
+                    completed = true;
                 }
                 // Killing any camper cancels the main objective, whatever else happened.
-                if(amICheck)
+                if(killedCamper)
                 {
-                    status1 = false;
+                    completed = false;
                 }
                 break;
             default:
@@ -404,7 +404,7 @@ public class results_summercamp : MonoBehaviour
         }
 
         //after list of if's, set the variable appropriate to the player number if completed. otherwise its automatically false.
-        if(status1)
+        if(completed)
         {
             switch (playerName)
             {
@@ -428,7 +428,7 @@ public class results_summercamp : MonoBehaviour
 
         //if bonus objective is completed, set a duplicate boolean
 
-        if(status2)
+        if(bonusCompleted)
         {
             switch (playerName)
             {

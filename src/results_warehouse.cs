@@ -355,13 +355,13 @@ public class results_warehouse : MonoBehaviour {
                     {
 						// Passes if any recorded drop is "office", and the player must be alive
 						// and at the exit.
-						List<string> tempList = GM.GetPlayerDrop(playerName, true);
+						List<string> boxDrops = GM.GetPlayerDrop(playerName, true);
 
-						if (tempList.Count > 0) {
+						if (boxDrops.Count > 0) {
 
-                            for (int i = 0; i < tempList.Count; i++)
+                            for (int i = 0; i < boxDrops.Count; i++)
                             {
-                                if (tempList[i] == "office")
+                                if (boxDrops[i] == "office")
                                 {
                                     goalMet = true;
                                 }
@@ -513,13 +513,13 @@ public class results_warehouse : MonoBehaviour {
 			case "Addict":
 				if (GM.GetDead(playerName) == false && GM.GetBox(playerName) == true)
 				{
-					List<string> tempList = GM.GetPlayerDrop(playerName, false);
+					List<string> cashDrops = GM.GetPlayerDrop(playerName, false);
 
-					if (tempList.Count > 0)
+					if (cashDrops.Count > 0)
 					{
-						for (int i = 0; i < tempList.Count; i++)
+						for (int i = 0; i < cashDrops.Count; i++)
 						{
-							if (tempList[i] == "office")
+							if (cashDrops[i] == "office")
 							{
 								goalMet = true;
 							}

@@ -173,12 +173,12 @@ public class role_select_warehouse : MonoBehaviour {
     public string AssignRoleWarehouse() {
         //Picks a random role from the "theRolesWarehouse" list and removes it from that list and returns it as a string value 
         int randomPicker = Random.Range(0, sizeOfList);
-        string temp = theRolesWarehouse[randomPicker];
+        string role = theRolesWarehouse[randomPicker];
         // Remove drops the first match by value; this is the picked index only because roleArray
         // has no duplicate names.
         theRolesWarehouse.Remove(theRolesWarehouse[randomPicker]);
         sizeOfList--;
-        return temp;
+        return role;
     }
 
     /// <summary>
