@@ -228,23 +228,18 @@ public class manager : MonoBehaviour {
     public bool SetPlayerButton(string aButton, string bButton, string xButton, string yButton, string playerPressingButton) {
         //Records which button the player pressed and returns whether one was pressed.
 
-        bool canPick = true;
         char playerButton = ' ';
 
         // Buttons are checked in a, b, x, y order, so if two are held together the earlier one
         // wins.
-        if (Input.GetAxis(aButton) > 0.0f && canPick == true) {
+        if (Input.GetAxis(aButton) > 0.0f) {
             playerButton = 'a';
-            canPick = false;
-        } else if (Input.GetAxis(bButton) > 0.0f && canPick == true) {
+        } else if (Input.GetAxis(bButton) > 0.0f) {
             playerButton = 'b';
-            canPick = false;
-        } else if (Input.GetAxis(xButton) > 0.0f && canPick == true) {
+        } else if (Input.GetAxis(xButton) > 0.0f) {
             playerButton = 'x';
-            canPick = false;
-        } else if (Input.GetAxis(yButton) > 0.0f && canPick == true) {
+        } else if (Input.GetAxis(yButton) > 0.0f) {
             playerButton = 'y';
-            canPick = false;
         }
 
         if (playerPressingButton == "player_1") {

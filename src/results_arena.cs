@@ -243,14 +243,7 @@ public class results_arena : MonoBehaviour
     /// </summary>
     void checkObjectiveCompletion(string playerName)
     {
-        bool completed = false;
-
         if (!GM.GetDead(playerName))
-        {
-            completed = true;
-        }
-
-        if (completed)
         {
             switch (playerName)
             {
