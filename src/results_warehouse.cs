@@ -334,12 +334,6 @@ public class results_warehouse : MonoBehaviour {
 
 
 
-	/// <summary>
-	/// Original check methods
-	/// </summary>
-	/// <param name="playerName"></param>
-	/// <param name="playerRole"></param>
-
 	void checkObjectiveCompletion(string playerName, string playerRole)
     {
 		bool goalMet = false;
